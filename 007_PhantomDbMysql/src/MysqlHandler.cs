@@ -1,0 +1,21 @@
+using MySql.Data.MySqlClient;
+using PhantomDb.Core;
+using System.Data.Common;
+
+namespace PhantomDb.Mysql
+{
+    public class MysqlHandler : GenericDataBaseHandler
+    {
+        #region IDbHandler Method
+
+        /// <summary>
+        /// Only wraps the connection string in a MySqlConnection. The constructor does not open it,
+        /// so opening is left to the caller.
+        /// </summary>
+        protected override DbConnection Connect(string connection)
+        {
+            return new MySqlConnection(connection);
+        }
+        #endregion
+    }
+}
