@@ -3,7 +3,6 @@ using System.Configuration;
 using PhantomDb.MVC.Configuration;
 using System.Web.Configuration;
 using PhantomDb.Core;
-using PhantomDb.Core.Exception;
 
 namespace PhantomDb.MVC {
     /// <summary>

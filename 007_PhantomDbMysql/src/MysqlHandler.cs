@@ -16,6 +16,11 @@ namespace PhantomDb.Mysql
         {
             return new MySqlConnection(connection);
         }
+
+        protected override DbDataAdapter Adapter(string query, DbConnection connection)
+        {
+            return new MySqlDataAdapter(query, (MySqlConnection)connection);
+        }
         #endregion
     }
 }

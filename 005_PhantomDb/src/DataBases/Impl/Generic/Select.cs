@@ -5,8 +5,8 @@ using PhantomDb.Entidades;
 
 namespace PhantomDb.DataBases.Impl.Generic {
     /// <summary>
-    /// Builds a SELECT by appending dialect-formatted pieces to a shared Query, each followed by a
-    /// space.
+    /// Builds a SELECT: the dialect-formatted select list is kept until From writes it to a shared
+    /// Query.
     /// </summary>
     public class Select : ISelect {
         private Query query;
@@ -22,40 +22,38 @@ namespace PhantomDb.DataBases.Impl.Generic {
 
         public ISelect Attribute( string name ) {
             // FormatAttribute is used as a format string with the name as its argument.
-            this.query.Append( this.dialect.FormatAttribute, name );
-            this.query.Append( " " );
+            this.selects.Add( string.Format( this.dialect.FormatAttribute, name ) );
             return this;
         }
 
         public ISelect AttributeAs( string name, string nick ) {
-            this.query.Append( this.dialect.FormatAttributeAs, name, nick );
-            this.query.Append( " " );
+            this.selects.Add( string.Format( this.dialect.FormatAttributeAs, name, nick ) );
             return this;
         }
 
         /// <summary>
-        /// Ignores the function and appends nothing.
+        /// Adds the function, written through its ToString.
         /// </summary>
         public ISelect Function( IFunction f ) {
+            this.selects.Add( f );
             return this;
         }
 
         /// <summary>
-        /// Appends "*" through the attribute format, then From adds "* " too, since the selects
-        /// list is never filled here.
+        /// Adds "*" as it is, then goes on to From.
         /// </summary>
         public IFrom AllFrom() {
-            return this.Attribute( "*" ).From();
+            this.selects.Add( "*" );
+            return this.From();
         }
 
         public IFrom From() {
-            // selects is never added to in this class, so this branch always appends "* ".
+            // With nothing selected the list is "*"; else the items, separated by commas.
             if ( this.selects.Count == 0 )
                 this.query.Append( "* " );
             else {
-                foreach ( object o in this.selects ) {
-                    this.query.Append( o.ToString() );
-                }
+                this.query.Append( string.Join( ", ", this.selects ) );
+                this.query.Append( " " );
             }
             // The From part keeps appending to the same Query, so this Select's ToString shows
             // later clauses as well.
