@@ -1,0 +1,45 @@
+using System.Data;
+using System.Diagnostics;
+using System.IO;
+using PhantomDb.Config.App;
+using PhantomDb.Helpers;
+using Xunit;
+
+namespace PhantomDb.Tests
+{
+    public class HandlerTests : Db
+    {
+        [Fact]
+        public void RawSqlReturnsTheRows()
+        {
+            DataSet ds = Main.Handler.ExecuteQuery("SELECT 1 + 1 AS n, 'x' AS s");
+
+            Assert.Equal(new object[] { 2, "x" }, DataSetHelper.GetFirstRow(ds));
+        }
+
+        [Fact]
+        public void ParametersCarryQuotesAndNulls()
+        {
+            DataSet ds = Main.Handler.ExecuteQuery("SELECT @p0, @p1 IS NULL", "O'Brien \"x\" \\", null);
+
+            Assert.Equal(new object[] { "O'Brien \"x\" \\", 1 }, DataSetHelper.GetFirstRow(ds));
+        }
+
+        [Fact]
+        public void TracingWritesEachStatementInTraceFormat()
+        {
+            var log = new StringWriter();
+            var listener = new TextWriterTraceListener(log);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                PhantomConfig.Get("traced").Handler.ExecuteQuery("SELECT 'traced one'");
+                Main.Handler.ExecuteQuery("SELECT 'not traced'");
+                Trace.Flush();
+            }
+            finally { Trace.Listeners.Remove(listener); }
+
+            Assert.Equal("traced: SELECT 'traced one'" + System.Environment.NewLine, log.ToString());
+        }
+    }
+}
