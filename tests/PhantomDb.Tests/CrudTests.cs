@@ -1,6 +1,4 @@
 using System;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
 using PhantomDb.Config.App;
 using PhantomDb.Ext.Crud;
@@ -94,18 +92,13 @@ namespace PhantomDb.Tests
         [Fact]
         public void EnvironmentPicksTheSchemaNamedByTheEntity()
         {
-            var log = new StringWriter();
-            var listener = new TextWriterTraceListener(log);
-            Trace.Listeners.Add(listener);
-            try
+            string log = TraceOf(() =>
             {
                 CrudGen.Gen<Crud<TracedPerson>>(PhantomConfig.E).List();
                 CrudGen.Gen<Crud<Person>>(PhantomConfig.E).List();
-                Trace.Flush();
-            }
-            finally { Trace.Listeners.Remove(listener); }
+            });
 
-            Assert.Equal("traced: SELECT Id, Name FROM people" + System.Environment.NewLine, log.ToString());
+            Assert.Equal("traced: SELECT Id, Name FROM people" + System.Environment.NewLine, log);
         }
     }
 }

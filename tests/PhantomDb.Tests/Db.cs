@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using PhantomDb.Config.App;
 using PhantomDb.Core;
 using PhantomDb.Entidades;
@@ -46,6 +48,20 @@ namespace PhantomDb.Tests
         protected Db()
         {
             Main.Handler.ExecuteQuery("DELETE FROM people");
+        }
+
+        /// <summary>
+        /// What the action writes to System.Diagnostics.Trace.
+        /// </summary>
+        protected static string TraceOf(Action action)
+        {
+            var log = new StringWriter();
+            var listener = new TextWriterTraceListener(log);
+            Trace.Listeners.Add(listener);
+            try { action(); }
+            finally { Trace.Listeners.Remove(listener); }
+            listener.Flush();
+            return log.ToString();
         }
     }
 }

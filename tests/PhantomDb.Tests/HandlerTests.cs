@@ -1,6 +1,4 @@
 using System.Data;
-using System.Diagnostics;
-using System.IO;
 using PhantomDb.Config.App;
 using PhantomDb.Helpers;
 using Xunit;
@@ -28,18 +26,13 @@ namespace PhantomDb.Tests
         [Fact]
         public void TracingWritesEachStatementInTraceFormat()
         {
-            var log = new StringWriter();
-            var listener = new TextWriterTraceListener(log);
-            Trace.Listeners.Add(listener);
-            try
+            string log = TraceOf(() =>
             {
                 PhantomConfig.Get("traced").Handler.ExecuteQuery("SELECT 'traced one'");
                 Main.Handler.ExecuteQuery("SELECT 'not traced'");
-                Trace.Flush();
-            }
-            finally { Trace.Listeners.Remove(listener); }
+            });
 
-            Assert.Equal("traced: SELECT 'traced one'" + System.Environment.NewLine, log.ToString());
+            Assert.Equal("traced: SELECT 'traced one'" + System.Environment.NewLine, log);
         }
     }
 }
