@@ -1,7 +1,7 @@
 #!/usr/bin/env bash
 # Serves the web apps below this folder, each at /<folder>/, on http://127.0.0.1:8080:
 # fastcgi-mono-server4 on 127.0.0.1:9000 behind nginx. Builds what they need into their bin/,
-# (re)starts both servers in the background and returns once they answer.
+# then (re)starts both servers in the background and returns once they answer.
 # "serve.sh stop" stops them. Extra app folders may be given; they are served at /<folder>/ too.
 set -e
 here=$(cd "$(dirname "$0")" && pwd)

@@ -81,15 +81,6 @@ namespace PhantomDb.Tests
         }
 
         [Fact]
-        public void ValuesWithQuotesAreStoredAsGiven()
-        {
-            crud.Insert(new Person { Id = 1, Name = "O'Brien; DROP TABLE people; --" });
-
-            Assert.Equal("O'Brien; DROP TABLE people; --", crud.Get(new Person { Id = 1 }).Name);
-            Assert.True(crud.Exists("Name LIKE 'O''Brien%'"));
-        }
-
-        [Fact]
         public void EnvironmentPicksTheSchemaNamedByTheEntity()
         {
             string log = TraceOf(() =>

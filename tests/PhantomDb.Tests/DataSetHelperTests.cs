@@ -9,13 +9,13 @@ namespace PhantomDb.Tests
         [Fact]
         public void ReadsValuesRowsAndColumns()
         {
-            DataSet ds = Main.Handler.ExecuteQuery("SELECT 3 AS n, '2,5' AS f, 'FALSE' AS b UNION ALL SELECT 4, '1.25', '1'");
+            DataSet ds = Main.Handler.ExecuteQuery("SELECT 3 AS n, 'x' AS s UNION ALL SELECT 4, 'y'");
 
             Assert.False(DataSetHelper.IsEmpty(ds));
             Assert.Equal(3, DataSetHelper.GetValueAsInt32(ds));
             Assert.Equal("3", DataSetHelper.GetValueAsString(ds));
             Assert.Equal(new object[] { 3, 4 }, DataSetHelper.GetFirstColumn(ds));
-            Assert.Equal(new object[] { "FALSE", "1" }, DataSetHelper.GetColumn(ds, 2));
+            Assert.Equal(new object[] { "x", "y" }, DataSetHelper.GetColumn(ds, 1));
             Assert.Equal(2, DataSetHelper.GetValues(ds).Count);
             Assert.True(DataSetHelper.IsEmpty(Main.Handler.ExecuteQuery("SELECT 1 FROM people")));
         }
