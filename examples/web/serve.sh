@@ -14,8 +14,8 @@ stop() {
 stop
 [ "$1" = stop ] && exit 0
 mkdir -p $run
-for p in 007_PhantomDbMysql 003_PhantomDbConfigWeb; do dotnet build -v q "$here/../../$p" -o "$here/ConfigWeb/bin" >/dev/null; done
-for p in 007_PhantomDbMysql 002_PhantomDbMVC; do dotnet build -v q "$here/../../$p" -o "$here/Mvc/bin" >/dev/null; done
+for p in PhantomDb.Mysql PhantomDb.Config.Web; do dotnet build -v q "$here/../../$p" -o "$here/ConfigWeb/bin" >/dev/null; done
+for p in PhantomDb.Mysql PhantomDb.MVC; do dotnet build -v q "$here/../../$p" -o "$here/Mvc/bin" >/dev/null; done
 apps=
 for d in "$here/ConfigWeb" "$here/Mvc" "$@"; do
     d=$(cd "$d" && pwd)
