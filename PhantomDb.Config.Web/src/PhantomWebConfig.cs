@@ -31,9 +31,9 @@ namespace PhantomDb.Config.Web
                     relative = result.Substring(start, end - start);
                 }
                 
-                string maped = HttpContext.Current.Server.MapPath(relative);
+                string mapped = HttpContext.Current.Server.MapPath(relative);
                 // Replace swaps every occurrence of the relative text, not only the one found.
-                result = result.Replace(relative, maped);
+                result = result.Replace(relative, mapped);
             }
 
             return result;

@@ -22,47 +22,47 @@ namespace PhantomDb.MVC {
         public static void Configure(string path = null) {
             // The section must be registered in Web.config under the name "Phantom"; when it is
             // missing or of another type, the cast yields null and the check below throws.
-            var pSeg = WebConfigurationManager.GetSection("Phantom") as Phantom;
+            var section = WebConfigurationManager.GetSection("Phantom") as Phantom;
 
             // validate if have configuration.
-            if (pSeg == null || !pSeg.ElementInformation.IsPresent) {
+            if (section == null || !section.ElementInformation.IsPresent) {
                 throw new System.Exception("PhantomDv.MVC configuration error.");
             }
 
             var env = new PhantomDb.Core.Environment();
-            var sEnv = pSeg.Schemas;
+            var schemas = section.Schemas;
 
             // These locals are reused on every pass of the loop, so each schema overwrites the
             // values of the previous one.
-            string name, conntx, handlr, conn;
+            string name, contextName, handlerName, connection;
             Type context, handler;
 
             PhantomDb.Core.Schema schema;
 
-            foreach (PhantomDb.MVC.Configuration.Schema s in sEnv)
+            foreach (PhantomDb.MVC.Configuration.Schema s in schemas)
             {
                 name = s.Name;
-                conntx = s.Context;
-                handlr = s.Handler;
-                conn = s.Connection;
+                contextName = s.Context;
+                handlerName = s.Handler;
+                connection = s.Connection;
 
                 // Handler is declared optional with an empty default, so a missing handler only
                 // fails here, at configure time.
-                if (string.IsNullOrWhiteSpace(handlr))
+                if (string.IsNullOrWhiteSpace(handlerName))
                     throw new ConfigurationErrorsException("Error, the database handler can't be null or empty.");
 
                 schema = new PhantomDb.Core.Schema(name);
 
                 // Only the word "generic", in any case, maps to the built-in context; any other
                 // value must be a type name that Type.GetType can resolve.
-                context = conntx.ToLower().Equals("generic") ? typeof(GenericContext) : Type.GetType(conntx);
-                handler = Type.GetType(handlr);
+                context = contextName.ToLower().Equals("generic") ? typeof(GenericContext) : Type.GetType(contextName);
+                handler = Type.GetType(handlerName);
 
                 schema.Context = Activator.CreateInstance(context) as IContext;
                 // The handler must exist before the connection and trace settings are assigned to
                 // it.
                 schema.Handler = Activator.CreateInstance(handler) as DataBaseHandler;
-                schema.Handler.Connection = conn;
+                schema.Handler.Connection = connection;
 
                 schema.Handler.TraceSql = s.TraceSql;
                 // An empty format keeps whatever TraceFormat the handler already has.
