@@ -17,8 +17,7 @@ namespace PhantomDb.Config.App
 		{
 			// Yields null when the "Phantom" section is missing or of another type, because as
 			// does not throw.
-			Phantom phantom = ConfigurationManager.GetSection("Phantom") as Phantom;
-			return phantom;
+			return ConfigurationManager.GetSection("Phantom") as Phantom;
 		}
 			
 	}

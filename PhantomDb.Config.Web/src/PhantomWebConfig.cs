@@ -42,8 +42,7 @@ namespace PhantomDb.Config.Web
         protected override Cfg.Phantom GetSection()
         {
             // Null when the section is missing or of another type.
-            Cfg.Phantom phantom = WebConfigurationManager.GetSection("Phantom") as Cfg.Phantom;
-            return phantom;
+            return WebConfigurationManager.GetSection("Phantom") as Cfg.Phantom;
         }
 
         protected override void Save(Environment e)

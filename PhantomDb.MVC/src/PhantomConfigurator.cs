@@ -30,7 +30,6 @@ namespace PhantomDb.MVC {
             }
 
             var env = new PhantomDb.Core.Environment();
-            var schemas = section.Schemas;
 
             // These locals are reused on every pass of the loop, so each schema overwrites the
             // values of the previous one.
@@ -39,7 +38,7 @@ namespace PhantomDb.MVC {
 
             PhantomDb.Core.Schema schema;
 
-            foreach (PhantomDb.MVC.Configuration.Schema s in schemas)
+            foreach (PhantomDb.MVC.Configuration.Schema s in section.Schemas)
             {
                 name = s.Name;
                 contextName = s.Context;

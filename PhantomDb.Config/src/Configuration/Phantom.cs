@@ -11,8 +11,7 @@ namespace PhantomDb.Config.Configuration
 		[ConfigurationProperty("Schemas")]
 		public Schemas Schemas {
 			get { 
-				Schemas section = (Schemas)this["Schemas"];
-				return section;
+				return (Schemas)this["Schemas"];
 			}
 		}
 	}

@@ -15,9 +15,7 @@ namespace PhantomDb.MVC.Configuration {
             get {
                 // The section always gives back a collection object, which is empty when no
                 // Schemas element is present.
-                var cnfg = (Schemas)base ["Schemas"];
-
-                return cnfg;
+                return (Schemas)base ["Schemas"];
             }
         }
 
@@ -58,9 +56,7 @@ namespace PhantomDb.MVC.Configuration {
             get {
                 // The name is required and read with ToString, so a missing attribute is reported
                 // by the configuration system rather than coming through as null here.
-                var cnfg = base["name"].ToString();
-
-                return cnfg;
+                return base["name"].ToString();
             }
         }
 
@@ -70,9 +66,7 @@ namespace PhantomDb.MVC.Configuration {
         [ConfigurationProperty("connection", IsRequired = true)]
         public string Connection {
             get {
-                var cnfg = base["connection"].ToString();
-
-                return cnfg;
+                return base["connection"].ToString();
             }
         }
 
@@ -82,9 +76,7 @@ namespace PhantomDb.MVC.Configuration {
         [ConfigurationProperty("context", IsRequired = true)]
         public string Context {
             get {
-                var cnfg = base["context"].ToString();
-
-                return cnfg;
+                return base["context"].ToString();
             }
         }
 
@@ -96,9 +88,7 @@ namespace PhantomDb.MVC.Configuration {
             // The summary says required, but the attribute is optional with an empty default;
             // PhantomConfigurator rejects the empty value.
             get {
-                var cnfg = base["handler"].ToString();
-
-                return cnfg;
+                return base["handler"].ToString();
             }
         }
 
@@ -110,9 +100,7 @@ namespace PhantomDb.MVC.Configuration {
             get {
                 // The cast is valid because the property's default is a bool, so the configuration
                 // system converts the attribute to bool.
-                var cnfg = (bool) base["traceSql"];
-
-                return cnfg;
+                return (bool) base["traceSql"];
             }
         }
 
@@ -124,9 +112,7 @@ namespace PhantomDb.MVC.Configuration {
             // The default is an empty string, which the configurator treats as meaning no format
             // was set.
             get {
-                var cnfg = base["traceFormat"].ToString();
-
-                return cnfg;
+                return base["traceFormat"].ToString();
             }
         }
 

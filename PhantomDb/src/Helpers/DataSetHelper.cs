@@ -54,7 +54,7 @@ namespace PhantomDb.Helpers {
             object val = GetValue( ds );
             // Parses the text form, so a decimal value such as 3.5 or a DBNull cell throws
             // FormatException.
-            return val == null ? (int) 0 : int.Parse( val.ToString() );
+            return val == null ? 0 : int.Parse( val.ToString() );
         }
 
         /// <summary>
@@ -66,7 +66,7 @@ namespace PhantomDb.Helpers {
             object val = GetValue( ds );
             // A comma is turned into a dot before an invariant parse, so "3,5" and "3.5" both give
             // 3.5; a value with thousands separators would not parse as meant.
-            return val == null ? (float) 0 : float.Parse( val.ToString().Replace( ',', '.' ), CultureInfo.InvariantCulture.NumberFormat );
+            return val == null ? 0 : float.Parse( val.ToString().Replace( ',', '.' ), CultureInfo.InvariantCulture.NumberFormat );
         }
 
         /// <summary>
@@ -77,7 +77,7 @@ namespace PhantomDb.Helpers {
         public static double GetValueAsDouble( DataSet ds ) {
             object val = GetValue( ds );
             // Same comma-to-dot rule as the float version, e.g. "1,25" gives 1.25.
-            return val == null ? (double) 0 : double.Parse( val.ToString().Replace( ',', '.' ), CultureInfo.InvariantCulture.NumberFormat );
+            return val == null ? 0 : double.Parse( val.ToString().Replace( ',', '.' ), CultureInfo.InvariantCulture.NumberFormat );
         }
 
         /// <summary>
