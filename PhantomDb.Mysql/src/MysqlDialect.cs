@@ -7,7 +7,7 @@ namespace PhantomDb.Mysql
         public MysqlDialect()
             : base()
         {
-            this.DialectType = "MySQL";
+            this.DialectType = Dialects.MySQL;
             this.FormatValue = "{0}";
             // Backticks let reserved words and names with spaces serve as columns.
             this.FormatAttribute = "`{0}`";

@@ -6,7 +6,7 @@ namespace PhantomDb.Mysql
 {
     public class MysqlHandler : GenericDataBaseHandler
     {
-        #region IDbHandler Method
+        #region GenericDataBaseHandler Methods
 
         /// <summary>
         /// Only wraps the connection string in a MySqlConnection. The constructor does not open it,
